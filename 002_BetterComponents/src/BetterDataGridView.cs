@@ -23,7 +23,8 @@ namespace Better.Components
         {
             get { return _DGVContextMenu; }
             // The setter appends the settings and summary items to whatever strip is assigned, so
-            // a strip that replaces the default also gets both items; setting null leaves no menu.
+            // a strip that replaces the default also gets both items and raises ContextMenuItemClick;
+            // setting null leaves no menu.
             set
             {
                 _DGVContextMenu = value;
@@ -32,6 +33,7 @@ namespace Better.Components
                 {
                     value.Items.Add(_SettingMenu);
                     value.Items.Add(_ShowSummaryMenu);
+                    value.Click += new EventHandler(_DGVContextMenu_Click);
                 }
             }
         }
