@@ -15,7 +15,12 @@ static class Ui
 {
     public static Form Show(params Control[] controls)
     {
-        Form form = new Form { Size = new Size(640, 480) };
+        return Show(new Form(), controls);
+    }
+
+    public static Form Show(Form form, params Control[] controls)
+    {
+        form.Size = new Size(640, 480);
         int top = 0;
         foreach (Control control in controls)
         {

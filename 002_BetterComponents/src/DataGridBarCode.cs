@@ -34,6 +34,14 @@ namespace Better.Components
         }
 
         /// <summary>
+        /// 格式化值为文本（条码或地址），表格绘制单元格前需要此类型
+        /// </summary>
+        public override Type FormattedValueType
+        {
+            get { return typeof(string); }
+        }
+
+        /// <summary>
         /// 重新绘制
         /// </summary>
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, System.Windows.Forms.DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)

@@ -35,6 +35,14 @@ namespace Better.Components
         }
 
         /// <summary>
+        /// 格式化值为文本（条码或地址），表格绘制单元格前需要此类型
+        /// </summary>
+        public override Type FormattedValueType
+        {
+            get { return typeof(string); }
+        }
+
+        /// <summary>
         /// 绘制函数
         /// </summary>
         /// <param name="graphics"></param>
