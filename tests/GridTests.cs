@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -110,6 +111,14 @@ public class GridTests
         grid.ContextMenuItemClick += (s, e) => clicks++;
         using (Ui.Show(grid))
         {
+            // 右键弹出表格的菜单
+            Point at = grid.PointToScreen(new Point(20, 20));
+            Message m = Message.Create(grid.Handle, 0x7B, grid.Handle, (IntPtr)(at.Y << 16 | at.X));
+            grid.WindowTarget.OnMessage(ref m);
+            Application.DoEvents();
+            Assert.True(grid.ContextMenuStrip.Visible);
+            grid.ContextMenuStrip.Close();
+
             // 取消：不改变列
             Ui.CloseForms(() => Item(grid, "设置").PerformClick(), f => f.CancelButton.PerformClick());
             Assert.Equal(0, settings);

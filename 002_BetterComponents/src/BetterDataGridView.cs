@@ -28,6 +28,8 @@ namespace Better.Components
             set
             {
                 _DGVContextMenu = value;
+                // The base control shows its own stored strip on a right click.
+                base.ContextMenuStrip = value;
 
                 if (value != null)
                 {
@@ -239,6 +241,7 @@ namespace Better.Components
             _ShowSummaryMenu.Click += new EventHandler(ShowSequenceEvent);
 
             _DGVContextMenu.Click += new EventHandler(_DGVContextMenu_Click);
+            base.ContextMenuStrip = _DGVContextMenu;
         }
 
         /// <summary>
