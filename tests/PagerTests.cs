@@ -79,7 +79,6 @@ public class PagerTests
             page.Focus();
             page.SelectAll();
             Ui.Type(page, "3");
-            Ui.Key(page, 0x102, '\r');
             Assert.Equal("3", page.Text);
             Part<Button>(pager, "btnGo").PerformClick();
             Assert.Equal(21, FirstNo(source));
