@@ -34,7 +34,7 @@ namespace Better.Components
         }
 
         /// <summary>
-        /// 格式化值为文本（条码或地址），表格绘制单元格前需要此类型
+        /// 格式化值为条码文本，表格绘制单元格前需要此类型
         /// </summary>
         public override Type FormattedValueType
         {
