@@ -35,8 +35,8 @@ namespace Better.Components.Example
             kind.Items.AddRange("甲", "乙", "丙");
             grid.Columns.AddRange(
                 amount,
-                new DataGridViewBarCodeColumn { Name = "BarCode", HeaderText = "条码", DataPropertyName = "BarCode", CodeFormat = BarCodeFormat.EAN_13, Width = 150 },
-                new DataGridViewCustomImageColumn { Name = "Image", HeaderText = "图片", DataPropertyName = "Image" },
+                new DataGridViewBarCodeColumn { Name = "BarCode", HeaderText = "条码", DataPropertyName = "BarCode", CodeFormat = BarCodeFormat.EAN_13, Width = 150, ReadOnly = true },
+                new DataGridViewCustomImageColumn { Name = "Image", HeaderText = "图片", DataPropertyName = "Image", ReadOnly = true },
                 kind,
                 new DataGridViewDateShowColumn { Name = "Date", HeaderText = "日期", DataPropertyName = "Date" });
             grid.TotalColumn = "Amount";
