@@ -12,14 +12,9 @@ public class InputTests
         public bool IsDateTimePickerRefreshed { get; set; }
     }
 
-    static T Part<T>(Control parent, string name) where T : Control
-    {
-        return (T)parent.Controls[name];
-    }
-
     static void Tick(Control range)
     {
-        CheckBoxX check = Part<CheckBoxX>(range, "ckbTitle");
+        CheckBoxX check = Ui.Part<CheckBoxX>(range, "ckbTitle");
         Ui.Click(check, new System.Drawing.Point(5, check.Height / 2));
     }
 
@@ -97,8 +92,8 @@ public class InputTests
         ManageForm form = new ManageForm();
         using (Ui.Show(form, range))
         {
-            DateTimePickerX beg = Part<DateTimePickerX>(range, "dtiBegDt");
-            DateTimePickerX end = Part<DateTimePickerX>(range, "dtiEndDt");
+            DateTimePickerX beg = Ui.Part<DateTimePickerX>(range, "dtiBegDt");
+            DateTimePickerX end = Ui.Part<DateTimePickerX>(range, "dtiEndDt");
             Assert.False(beg.Enabled || end.Enabled);
             Assert.Equal("", end.Text.Trim());
             Assert.Equal(DateTime.MinValue, range.BegDate);
@@ -134,8 +129,8 @@ public class InputTests
         range.InitItems(new DateTime(2023, 11, 20));
         using (Ui.Show(range))
         {
-            ComboBox beg = Part<ComboBox>(range, "cmbYmBeg");
-            ComboBox end = Part<ComboBox>(range, "cmbYmEnd");
+            ComboBox beg = Ui.Part<ComboBox>(range, "cmbYmBeg");
+            ComboBox end = Ui.Part<ComboBox>(range, "cmbYmEnd");
             DateTime now = DateTime.Now;
             int months = (now.Year - 2023) * 12 + now.Month - 11 + 1;
             Assert.Equal(months + 1, end.Items.Count);
@@ -163,8 +158,8 @@ public class InputTests
         SelectYearRange range = new SelectYearRange();
         using (Ui.Show(range))
         {
-            TextBox beg = Part<TextBox>(range, "txtBegY");
-            TextBox end = Part<TextBox>(range, "txtEndY");
+            TextBox beg = Ui.Part<TextBox>(range, "txtBegY");
+            TextBox end = Ui.Part<TextBox>(range, "txtEndY");
             Assert.False(beg.Enabled || end.Enabled);
 
             Tick(range);
@@ -179,7 +174,7 @@ public class InputTests
             Assert.Equal(0, Validate(end));
             Assert.Equal(2024, range.EndYear);
 
-            Part<CheckBoxX>(range, "ckbTitle").Checked = false;
+            Ui.Part<CheckBoxX>(range, "ckbTitle").Checked = false;
             Assert.Null(range.BegYear);
             Assert.False(end.Enabled);
         }

@@ -32,14 +32,9 @@ public class PagerTests
         };
     }
 
-    static T Part<T>(SmallPageNavigator pager, string name) where T : Control
-    {
-        return (T)pager.Controls.Find(name, true).Single();
-    }
-
     static string Enabled(SmallPageNavigator pager)
     {
-        return string.Concat(new[] { "btnFirst", "btnPre", "btnNext", "btnLast", "btnGo" }.Select(n => Part<Button>(pager, n).Enabled ? "1" : "0"));
+        return string.Concat(new[] { "btnFirst", "btnPre", "btnNext", "btnLast", "btnGo" }.Select(n => Ui.Part<Button>(pager, n).Enabled ? "1" : "0"));
     }
 
     static int FirstNo(BindingSource source)
@@ -58,34 +53,34 @@ public class PagerTests
         pager.SearchComplete += (s, e) => completed.Add(((Control)s).Name);
         using (Ui.Show(pager))
         {
-            Assert.Equal("共0条,10条/页", Part<Label>(pager, "lblPrompt").Text);
+            Assert.Equal("共0条,10条/页", Ui.Part<Label>(pager, "lblPrompt").Text);
             pager.GetData();
             Assert.Equal(3, pager.PagesCount);
             Assert.Equal(10, source.Count);
-            Assert.Equal("共25条,10条/页", Part<Label>(pager, "lblPrompt").Text);
-            Assert.Equal("/3页", Part<Label>(pager, "lblPages").Text);
-            Assert.Equal("1", Part<BetterTextBox>(pager, "txtPageNum").Text);
+            Assert.Equal("共25条,10条/页", Ui.Part<Label>(pager, "lblPrompt").Text);
+            Assert.Equal("/3页", Ui.Part<Label>(pager, "lblPages").Text);
+            Assert.Equal("1", Ui.Part<BetterTextBox>(pager, "txtPageNum").Text);
 
-            Part<Button>(pager, "btnNext").PerformClick();
+            Ui.Part<Button>(pager, "btnNext").PerformClick();
             Assert.Equal(11, FirstNo(source));
-            Part<Button>(pager, "btnLast").PerformClick();
+            Ui.Part<Button>(pager, "btnLast").PerformClick();
             Assert.Equal(5, source.Count);
-            Part<Button>(pager, "btnPre").PerformClick();
+            Ui.Part<Button>(pager, "btnPre").PerformClick();
             Assert.Equal(2, pager.CurrentPageNum);
-            Part<Button>(pager, "btnFirst").PerformClick();
+            Ui.Part<Button>(pager, "btnFirst").PerformClick();
             Assert.Equal(1, FirstNo(source));
 
-            BetterTextBox page = Part<BetterTextBox>(pager, "txtPageNum");
+            BetterTextBox page = Ui.Part<BetterTextBox>(pager, "txtPageNum");
             page.Focus();
             page.SelectAll();
             Ui.Type(page, "3");
             Assert.Equal("3", page.Text);
-            Part<Button>(pager, "btnGo").PerformClick();
+            Ui.Part<Button>(pager, "btnGo").PerformClick();
             Assert.Equal(21, FirstNo(source));
             Assert.Equal(new[] { "btnNext", "btnLast", "btnPre", "btnFirst", "btnGo" }, completed);
 
             pager.SetSmallSize();
-            Button first = Part<Button>(pager, "btnFirst"), pre = Part<Button>(pager, "btnPre");
+            Button first = Ui.Part<Button>(pager, "btnFirst"), pre = Ui.Part<Button>(pager, "btnPre");
             Assert.Equal(24, first.Width);
             Assert.Equal("", first.Text);
             Assert.Equal(first.Right + 1, pre.Left);
@@ -108,7 +103,7 @@ public class PagerTests
             pager.GetData(page);
             Assert.Equal(pages, pager.PagesCount);
             Assert.Equal(enabled, Enabled(pager));
-            Assert.Equal(pages <= 1, Part<BetterTextBox>(pager, "txtPageNum").ReadOnly);
+            Assert.Equal(pages <= 1, Ui.Part<BetterTextBox>(pager, "txtPageNum").ReadOnly);
         }
     }
 
@@ -120,7 +115,7 @@ public class PagerTests
         {
             pager.GetData();
             Assert.Equal("00000", Enabled(pager));
-            Assert.True(Part<BetterTextBox>(pager, "txtPageNum").ReadOnly);
+            Assert.True(Ui.Part<BetterTextBox>(pager, "txtPageNum").ReadOnly);
         }
     }
 }

@@ -86,6 +86,14 @@ static class Ui
         return captions;
     }
 
+    /// <summary>
+    /// 按名称找出控件内的子控件
+    /// </summary>
+    public static T Part<T>(Control parent, string name) where T : Control
+    {
+        return (T)parent.Controls.Find(name, true).Single();
+    }
+
     public static Bitmap Draw(Control control)
     {
         Bitmap bitmap = new Bitmap(control.Width, control.Height);
