@@ -23,18 +23,20 @@ public class GridTests
     [Fact]
     public void SummaryRowTotalsNumericCellsAndMenuTogglesIt()
     {
-        BetterDataGridView grid = Grid("Name", "Amount");
+        BetterDataGridView grid = Grid("Name", "Amount", "Price");
         grid.Columns["Amount"].DefaultCellStyle.Format = "0.00";
-        grid.Rows.Add("a", 1.5);
+        grid.Columns["Price"].DefaultCellStyle.Format = "C2";
+        grid.Rows.Add("a", 1.5, 1.5);
         grid.Rows.Add("b", "n/a");
         grid.Rows.Add("c", null);
-        grid.Rows.Add("d", 2.25);
-        grid.TotalColumn = ",Amount,Missing,";
+        grid.Rows.Add("d", 2.25, 2.25);
+        grid.TotalColumn = ",Amount,Price,Missing,";
         using (Ui.Show(grid))
         {
             grid.Refresh();
             Application.DoEvents();
             Assert.Equal("3.75", grid.SummaryValueDict["Amount"]);
+            Assert.Equal(3.75.ToString("C2"), grid.SummaryValueDict["Price"]);
             Assert.False(grid.SummaryValueDict.ContainsKey("Missing"));
             Assert.Equal(grid.RowTemplate.Height - 1, grid.SummaryRow.Height);
 

@@ -29,6 +29,14 @@ public class InputTests
         return boxes;
     }
 
+    /// <summary>
+    /// 把焦点移到控件上，返回其间弹出的消息框数
+    /// </summary>
+    static int Leave(Control to)
+    {
+        return Ui.CloseForms(() => { to.Focus(); Application.DoEvents(); }).Count;
+    }
+
     [Fact]
     public void NumericBoxFollowsFieldTypeAndShowsThousands()
     {
@@ -69,6 +77,7 @@ public class InputTests
     [InlineData(InputType.Double, false, "2.6", 1)]
     [InlineData(InputType.Integer, false, "1.5", 1)]
     [InlineData(InputType.NegativeInt, false, "  ", 1)]
+    [InlineData(InputType.NegativeDouble, false, "2", 1)]
     [InlineData(InputType.Normal, true, "", 1)]
     public void NumericBoxChecksRangeNumberAndEmpty(InputType type, bool nullChecked, string text, int boxes)
     {
@@ -147,8 +156,14 @@ public class InputTests
             Assert.Equal(new[] { 2023, 11, 2024, 1 }, new[] { range.BegYear, range.BegMonth, range.EndYear, range.EndMonth });
             Assert.Equal(0, Validate(end));
 
+            beg.Focus();
             beg.SelectedIndex = 3;
             Assert.Equal(1, Validate(end));
+            Assert.Equal(1, Leave(end));
+            beg.SelectedIndex = 1;
+
+            Tick(range);
+            Assert.False(range.InputBegYm || range.InputEndYm);
         }
     }
 
@@ -170,9 +185,15 @@ public class InputTests
 
             end.Text = "2020";
             Assert.Equal(1, Validate(end));
+            end.Text = "99999999999";
+            Assert.Equal(1, Validate(end));
+            Assert.Null(range.EndYear);
             end.Text = "2024";
             Assert.Equal(0, Validate(end));
             Assert.Equal(2024, range.EndYear);
+            beg.Text = "2030";
+            Assert.Equal(1, Leave(end));
+            beg.Text = "2024";
 
             Ui.Part<CheckBoxX>(range, "ckbTitle").Checked = false;
             Assert.Null(range.BegYear);

@@ -47,7 +47,16 @@ namespace Better.Components
         public Panel SummaryRow
         {
             get { return bottom; }
-            set { bottom = value; }
+            set
+            {
+                // The new panel takes the old one's place on the grid and is painted as the summary
+                // row.
+                Controls.Remove(bottom);
+                bottom.Paint -= bottom_paint;
+                bottom = value;
+                bottom.Paint += new PaintEventHandler(bottom_paint);
+                Controls.Add(bottom);
+            }
         }
 
         /// <summary>
@@ -352,7 +361,7 @@ namespace Better.Components
 
                         SizeF ZJSizef = g.MeasureString(strCalcValue, this.bottom.Font);
 
-                        g.FillRectangle(new SolidBrush(this.bottom.BackColor), new Rectangle(rectangle.Left, 0, rectangle.Width - 1, bottom.Height)); // 清除上次绘图，根据帐户可见区域确定要清除的范围
+                        using (SolidBrush brush = new SolidBrush(this.bottom.BackColor)) g.FillRectangle(brush, new Rectangle(rectangle.Left, 0, rectangle.Width - 1, bottom.Height)); // 清除上次绘图，根据帐户可见区域确定要清除的范围
 
                         // 绘出单元格边框
                         Rectangle rect = new Rectangle(rectangle.Left - 2, 0, rectangle.Width, this.bottom.Height - 1);
@@ -360,7 +369,7 @@ namespace Better.Components
 
                         // 绘制黑色文字
                         if (rectangle.Right - rectangle.Left - ZJSizef.Width > 0)
-                            g.DrawString(strCalcValue, this.bottom.Font, new SolidBrush(Color.Black), new Rectangle(rect.Right - (int)ZJSizef.Width - 4, rect.Y + (int)((rect.Height - ZJSizef.Height) / 2) + 1, rect.Width, rect.Height));
+                            g.DrawString(strCalcValue, this.bottom.Font, Brushes.Black, new Rectangle(rect.Right - (int)ZJSizef.Width - 4, rect.Y + (int)((rect.Height - ZJSizef.Height) / 2) + 1, rect.Width, rect.Height));
                         else //exceed the column width
                         {
                             if (Columns[column.Index].Width < ((int)ZJSizef.Width) + 3) //if current column width less than text measured width then change current colume width as text measured width
@@ -373,16 +382,18 @@ namespace Better.Components
                     if (RowHeadersVisible)
                     {
                         int dRowHeaderWidth = RowHeadersWidth;
-                        g.FillRectangle(new SolidBrush(this.bottom.BackColor), new Rectangle(0, 0, RowHeadersWidth, bottom.Height)); // 清除
+                        using (SolidBrush brush = new SolidBrush(this.bottom.BackColor)) g.FillRectangle(brush, new Rectangle(0, 0, RowHeadersWidth, bottom.Height)); // 清除
 
                         if(!string.IsNullOrEmpty(_summaryText))
-                            g.DrawString(_summaryText, this.bottom.Font, new SolidBrush(this.bottom.ForeColor), new Rectangle(2, 4, RowHeadersWidth - 1, bottom.Height));
+                            using (SolidBrush brush = new SolidBrush(this.bottom.ForeColor)) g.DrawString(_summaryText, this.bottom.Font, brush, new Rectangle(2, 4, RowHeadersWidth - 1, bottom.Height));
                         
                         g.DrawLine(p, new Point(dRowHeaderWidth - 1, 0), new Point(dRowHeaderWidth - 1, bottom.Height));
                     }
 
                     g.DrawLine(p, new Point(0, 0), new Point(bottom.Width, 0));
                     g.DrawLine(p, new Point(0, bottom.Height - 1), new Point(bottom.Width, bottom.Height - 1));
+                    p.Dispose();
+                    strFmt.Dispose();
                 }
                 catch
                 { }
@@ -395,7 +406,8 @@ namespace Better.Components
             {
                 // Cells that are null, empty or not numeric are skipped. Each value is rounded to
                 // the column format before it is added, so "0.00" turns 1.005 and 2.004 into 1.00
-                // + 2.00 = 3.00.
+                // + 2.00 = 3.00; a currency format is read back with its symbol, and a value whose
+                // formatted text is no plain number, such as a percentage, is added unrounded.
                 double total = 0;
                 string format = Columns[str].DefaultCellStyle.Format;
 
@@ -408,7 +420,9 @@ namespace Better.Components
                         {
                             string value = Rows[i].Cells[str].Value.ToString();
                             double tempValue = double.Parse(value);
-                            tempValue = double.Parse(tempValue.ToString(format));
+                            double rounded;
+                            if (double.TryParse(tempValue.ToString(format), System.Globalization.NumberStyles.Any, null, out rounded))
+                                tempValue = rounded;
                             total += tempValue;
                         }
                         catch { }

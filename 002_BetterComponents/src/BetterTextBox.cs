@@ -243,6 +243,19 @@ namespace Better.Components
                                         MessageBoxIcon.Warning);
                     e.Cancel = true;
                 }
+
+                // The Positive types take no value below zero and the Negative types none above it,
+                // whether or not NeedNumValid is set.
+                double sign;
+                if (!e.Cancel && double.TryParse(Text, out sign)
+                    && (sign < 0 && (_inputType == InputType.PositiveInt || _inputType == InputType.PositiveDouble)
+                        || sign > 0 && (_inputType == InputType.NegativeInt || _inputType == InputType.NegativeDouble)))
+                {
+                    MessageBox.Show(preErrorMsg + "要求数值数据超出范围！请重新输入", "您的输入出错了",
+                                MessageBoxButtons.OK,
+                                MessageBoxIcon.Warning);
+                    e.Cancel = true;
+                }
             }
 
             //非空检查

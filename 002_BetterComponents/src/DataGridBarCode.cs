@@ -81,10 +81,12 @@ namespace Better.Components
             };
             writer.Options = encodeOptions;
 
-            // A new bitmap is generated on every paint.
-            Bitmap bit = writer.Write(value.ToString());
-            Image barCodeImage = bit;
-            graphics.DrawImage(barCodeImage, cellBounds);
+            // A new bitmap is generated on every paint and disposed once drawn.
+            using (Bitmap bit = writer.Write(value.ToString()))
+            {
+                Image barCodeImage = bit;
+                graphics.DrawImage(barCodeImage, cellBounds);
+            }
         }
 
         /// <summary>

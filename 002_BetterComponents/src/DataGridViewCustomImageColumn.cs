@@ -64,12 +64,15 @@ namespace Better.Components
 
             string filepath = value.ToString();
 
-            // The image is fetched again on every paint; a slow address blocks the UI thread each
-            // time the cell repaints.
+            // The image is fetched again on every paint and disposed once drawn; a slow address
+            // blocks the UI thread each time the cell repaints.
             Image bitmap = GetRemoteImage(filepath);
 
             if (bitmap != null)
+            {
                 graphics.DrawImage(bitmap, cellBounds);
+                bitmap.Dispose();
+            }
             else
             {
                 // A failed or empty address falls back to a plain background and border.

@@ -62,6 +62,7 @@ namespace Better.Components
             this.cmbYmBeg.Name = "cmbYmBeg";
             this.cmbYmBeg.Size = new System.Drawing.Size(88, 20);
             this.cmbYmBeg.TabIndex = 19;
+            this.cmbYmBeg.Validating += new System.ComponentModel.CancelEventHandler(this.cmbYmEnd_Validating);
             // 
             // cmbYmEnd
             // 

@@ -44,8 +44,8 @@ namespace Better.Components
             get
             {
                 // Index 0 is the "请选择" placeholder added first by InitItems, so only an index
-                // above 0 is a real month.
-                if (cmbYmBeg.SelectedIndex > 0)
+                // above 0 is a real month; an unchecked title turns the range off.
+                if (ckbTitle.Checked && cmbYmBeg.SelectedIndex > 0)
                 {
                     string str = cmbYmBeg.Text;
                     // BegYear and BegMonth are only filled in when this getter is read, so read
@@ -69,7 +69,7 @@ namespace Better.Components
         {
             get
             {
-                if (cmbYmEnd.SelectedIndex > 0)
+                if (ckbTitle.Checked && cmbYmEnd.SelectedIndex > 0)
                 {
                     string str = cmbYmEnd.Text;
                     _endY = Convert.ToInt32(str.Substring(0, 4));
@@ -185,8 +185,8 @@ namespace Better.Components
         {
             if (ckbTitle.Checked && cmbYmEnd.SelectedIndex > 0)
             {
-                // Items run in ascending month order, so a larger index means a later month. The
-                // end box is only checked when a month is chosen.
+                // Items run in ascending month order, so a larger index means a later month. Both
+                // boxes share this check, which runs only when an end month is chosen.
                 if (cmbYmBeg.SelectedIndex > cmbYmEnd.SelectedIndex)
                 {
                     MessageBox.Show("结束年月应大于等于起始年月");

@@ -43,10 +43,11 @@ namespace Better.Components
             get
             {
                 // Null when the range is unchecked or the box is blank, so either bound can be
-                // left open.
+                // left open; text that is no int is also null, and validation refuses it.
                 string sTemp = txtBegY.Text.Trim();
-                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp))
-                { return Convert.ToInt32(sTemp); }
+                int year;
+                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && int.TryParse(sTemp, out year))
+                { return year; }
                 return null;
             }
         }
@@ -59,8 +60,9 @@ namespace Better.Components
             get
             {
                 string sTemp = txtEndY.Text.Trim();
-                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp))
-                { return Convert.ToInt32(sTemp); }
+                int year;
+                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && int.TryParse(sTemp, out year))
+                { return year; }
                 return null;
             }
         }
@@ -96,9 +98,14 @@ namespace Better.Components
         /// </summary>
         private void dtiEndDt_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Only the end box validates, and only when both bounds are filled. Equal values pass;
-            // cancel keeps focus on the end box.
-            if (ckbTitle.Checked && this.BegYear.HasValue && this.EndYear.HasValue)
+            // Both boxes validate: text that is no int, such as pasted letters or too many digits,
+            // is refused; the order is checked only when both bounds are filled. Equal values pass;
+            // cancel keeps focus on the box.
+            string sTemp = ((TextBox)sender).Text.Trim();
+            int year;
+            if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && !int.TryParse(sTemp, out year))
+            { MessageBox.Show("请输入整数"); e.Cancel = true; }
+            else if (ckbTitle.Checked && this.BegYear.HasValue && this.EndYear.HasValue)
             {
                 if (this.BegYear.Value > this.EndYear.Value)
                 { MessageBox.Show("结束年份应大于等于起始年份"); e.Cancel = true; }
@@ -167,6 +174,7 @@ namespace Better.Components
             this.txtBegY.Size = new System.Drawing.Size(91, 21);
             this.txtBegY.TabIndex = 18;
             this.txtBegY.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBegY_KeyPress);
+            this.txtBegY.Validating += new System.ComponentModel.CancelEventHandler(this.dtiEndDt_Validating);
             // 
             // txtEndY
             // 
