@@ -211,7 +211,7 @@ namespace Better.Components
             this.Resize += new System.EventHandler(BetterDataGridView_Resize);
 
             // Each time the vertical scroll bar appears, its small change is reset to two rows.
-            VerticalScrollBar.VisibleChanged += new EventHandler(vorizontallscrollbarvisible_changed);
+            VerticalScrollBar.VisibleChanged += new EventHandler(VerticalScrollBar_VisibleChanged);
 
             _summaryText = "合计";
             
@@ -246,8 +246,7 @@ namespace Better.Components
             _SettingMenu.Visible = _CanSetting;
 
             _DGVContextMenu.Items.Add(_ShowSummaryMenu);
-            // Despite its name, this handler toggles the summary row, not the sequence column.
-            _ShowSummaryMenu.Click += new EventHandler(ShowSequenceEvent);
+            _ShowSummaryMenu.Click += new EventHandler(_ShowSummaryMenu_Click);
 
             _DGVContextMenu.Click += new EventHandler(_DGVContextMenu_Click);
             base.ContextMenuStrip = _DGVContextMenu;
@@ -295,7 +294,7 @@ namespace Better.Components
                 ContextMenuItemClick(sender, e);
         }
 
-        private void ShowSequenceEvent(object sender, EventArgs e)
+        private void _ShowSummaryMenu_Click(object sender, EventArgs e)
         {
             ShowSummaryRow = !ShowSummaryRow;
 
@@ -359,7 +358,7 @@ namespace Better.Components
                         // SummaryValueDict.
                         _SummaryValueDict[strField] = strCalcValue;
 
-                        SizeF ZJSizef = g.MeasureString(strCalcValue, this.bottom.Font);
+                        SizeF valueSize = g.MeasureString(strCalcValue, this.bottom.Font);
 
                         using (SolidBrush brush = new SolidBrush(this.bottom.BackColor)) g.FillRectangle(brush, new Rectangle(rectangle.Left, 0, rectangle.Width - 1, bottom.Height)); // 清除上次绘图，根据帐户可见区域确定要清除的范围
 
@@ -368,12 +367,12 @@ namespace Better.Components
                         g.DrawRectangle(p, rect);
 
                         // 绘制黑色文字
-                        if (rectangle.Right - rectangle.Left - ZJSizef.Width > 0)
-                            g.DrawString(strCalcValue, this.bottom.Font, Brushes.Black, new Rectangle(rect.Right - (int)ZJSizef.Width - 4, rect.Y + (int)((rect.Height - ZJSizef.Height) / 2) + 1, rect.Width, rect.Height));
+                        if (rectangle.Right - rectangle.Left - valueSize.Width > 0)
+                            g.DrawString(strCalcValue, this.bottom.Font, Brushes.Black, new Rectangle(rect.Right - (int)valueSize.Width - 4, rect.Y + (int)((rect.Height - valueSize.Height) / 2) + 1, rect.Width, rect.Height));
                         else //exceed the column width
                         {
-                            if (Columns[column.Index].Width < ((int)ZJSizef.Width) + 3) //if current column width less than text measured width then change current colume width as text measured width
-                                Columns[column.Index].Width = ((int)ZJSizef.Width) + 3;
+                            if (Columns[column.Index].Width < ((int)valueSize.Width) + 3) //if current column width less than text measured width then change current colume width as text measured width
+                                Columns[column.Index].Width = ((int)valueSize.Width) + 3;
                         }
 
                     }
@@ -452,7 +451,7 @@ namespace Better.Components
             ResetBottomLocation();
         }
 
-        private void vorizontallscrollbarvisible_changed(object sender, EventArgs e)
+        private void VerticalScrollBar_VisibleChanged(object sender, EventArgs e)
         {
             if (VerticalScrollBar.Visible)
             {

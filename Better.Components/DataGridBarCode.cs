@@ -92,33 +92,33 @@ namespace Better.Components
         /// <summary>
         /// EAN码规则验证
         /// </summary>
-        /// <param name="sTemp">要验证的字符串</param>
+        /// <param name="code">要验证的字符串</param>
         /// <returns></returns>
-        public bool EANCodeIsValid(string sTemp)
+        public bool EANCodeIsValid(string code)
         {
             //规则：长度为13，第13位为校验位。
             //计算规则：前12位中偶数位之和乘3，加上奇数位之和，用10减去结果除以10的余数，再对10取余。
-            if (string.IsNullOrEmpty(sTemp) || sTemp.Length != 13) { return false; }//长度不正确
+            if (string.IsNullOrEmpty(code) || code.Length != 13) { return false; }//长度不正确
 
-            int iTotal = 0;
-            int iTemp = 0;
-            int sCheck = 0;
+            int total = 0;
+            int digit = 0;
+            int checkDigit = 0;
 
             // Walks 1-based positions 12 down to 1. Even positions weigh 3 and odd ones 1; the
             // 13th character is only compared, never summed.
-            for (int i = sTemp.Length - 1; i >= 1; i--)//从后往前取值累加
+            for (int i = code.Length - 1; i >= 1; i--)//从后往前取值累加
             {
-                if (sTemp[i - 1] < '0' || sTemp[i - 1] > '9') { return false; }//非数字
-                iTemp = Convert.ToInt32(sTemp.Substring(i - 1, 1));
-                if (i % 2 == 0)  iTotal = iTotal + iTemp * 3;
-                else iTotal = iTotal + iTemp * 1;
+                if (code[i - 1] < '0' || code[i - 1] > '9') { return false; }//非数字
+                digit = Convert.ToInt32(code.Substring(i - 1, 1));
+                if (i % 2 == 0)  total = total + digit * 3;
+                else total = total + digit * 1;
             }
 
             // Example: for 123456789012 the odd sum is 26 and the even sum 22×3=66, total 92,
             // check (10-2)%10=8, so 1234567890128 is valid. The outer %10 turns a total ending in
             // 0 into 0, not 10.
-            sCheck = (10 - iTotal % 10) % 10;//计算
-            return sTemp.Substring(12, 1) == sCheck.ToString();
+            checkDigit = (10 - total % 10) % 10;//计算
+            return code.Substring(12, 1) == checkDigit.ToString();
         }
     }
 }

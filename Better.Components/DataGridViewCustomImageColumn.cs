@@ -62,11 +62,11 @@ namespace Better.Components
             if (value == null)
                 return;
 
-            string filepath = value.ToString();
+            string url = value.ToString();
 
             // The image is fetched again on every paint and disposed once drawn; a slow address
             // blocks the UI thread each time the cell repaints.
-            Image bitmap = GetRemoteImage(filepath);
+            Image bitmap = GetRemoteImage(url);
 
             if (bitmap != null)
             {

@@ -62,7 +62,7 @@ namespace Better.Components
             this.cmbYmBeg.Name = "cmbYmBeg";
             this.cmbYmBeg.Size = new System.Drawing.Size(88, 20);
             this.cmbYmBeg.TabIndex = 19;
-            this.cmbYmBeg.Validating += new System.ComponentModel.CancelEventHandler(this.cmbYmEnd_Validating);
+            this.cmbYmBeg.Validating += new System.ComponentModel.CancelEventHandler(this.cmbYm_Validating);
             // 
             // cmbYmEnd
             // 
@@ -71,7 +71,7 @@ namespace Better.Components
             this.cmbYmEnd.Name = "cmbYmEnd";
             this.cmbYmEnd.Size = new System.Drawing.Size(88, 20);
             this.cmbYmEnd.TabIndex = 19;
-            this.cmbYmEnd.Validating += new System.ComponentModel.CancelEventHandler(this.cmbYmEnd_Validating);
+            this.cmbYmEnd.Validating += new System.ComponentModel.CancelEventHandler(this.cmbYm_Validating);
             // 
             // SelectYearMonthRange
             // 

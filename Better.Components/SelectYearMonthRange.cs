@@ -137,14 +137,14 @@ namespace Better.Components
             DateTime now = DateTime.Now;
             // Months are counted as year*12+month so the loop can compare and step across year
             // ends with one integer.
-            int now_yyyyMM = now.Year * 12 + now.Month;
+            int nowYm = now.Year * 12 + now.Month;
             int year = begdt.Year;
             int month = begdt.Month;
             int ym = year * 12 + month;
             // The placeholder comes first so real months start at index 1. Each call appends again
             // and never clears the lists.
             this.AddItem("请选择");
-            while (ym <= now_yyyyMM)
+            while (ym <= nowYm)
             {
                 this.AddItem(string.Format("{0}年{1}月", year, month));
                 if (++month == 13)
@@ -181,7 +181,7 @@ namespace Better.Components
             cmbYmEnd.Enabled = ckbTitle.Checked;
         }
 
-        private void cmbYmEnd_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        private void cmbYm_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (ckbTitle.Checked && cmbYmEnd.SelectedIndex > 0)
             {

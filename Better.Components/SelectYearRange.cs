@@ -44,9 +44,9 @@ namespace Better.Components
             {
                 // Null when the range is unchecked or the box is blank, so either bound can be
                 // left open; text that is no int is also null, and validation refuses it.
-                string sTemp = txtBegY.Text.Trim();
+                string text = txtBegY.Text.Trim();
                 int year;
-                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && int.TryParse(sTemp, out year))
+                if (ckbTitle.Checked && !string.IsNullOrEmpty(text) && int.TryParse(text, out year))
                 { return year; }
                 return null;
             }
@@ -59,9 +59,9 @@ namespace Better.Components
         {
             get
             {
-                string sTemp = txtEndY.Text.Trim();
+                string text = txtEndY.Text.Trim();
                 int year;
-                if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && int.TryParse(sTemp, out year))
+                if (ckbTitle.Checked && !string.IsNullOrEmpty(text) && int.TryParse(text, out year))
                 { return year; }
                 return null;
             }
@@ -96,14 +96,14 @@ namespace Better.Components
         /// <summary>
         /// 检查起始年和结束年的值
         /// </summary>
-        private void dtiEndDt_Validating(object sender, System.ComponentModel.CancelEventArgs e)
+        private void txtYear_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Both boxes validate: text that is no int, such as pasted letters or too many digits,
             // is refused; the order is checked only when both bounds are filled. Equal values pass;
             // cancel keeps focus on the box.
-            string sTemp = ((TextBox)sender).Text.Trim();
+            string text = ((TextBox)sender).Text.Trim();
             int year;
-            if (ckbTitle.Checked && !string.IsNullOrEmpty(sTemp) && !int.TryParse(sTemp, out year))
+            if (ckbTitle.Checked && !string.IsNullOrEmpty(text) && !int.TryParse(text, out year))
             { MessageBox.Show("请输入整数"); e.Cancel = true; }
             else if (ckbTitle.Checked && this.BegYear.HasValue && this.EndYear.HasValue)
             {
@@ -112,7 +112,7 @@ namespace Better.Components
             }
         }
 
-        private void txtBegY_KeyPress(object sender, KeyPressEventArgs e)
+        private void txtYear_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Lets through only digits, backspace (8) and Enter (13), so typed values carry no
             // sign. Both boxes share this handler.
@@ -173,8 +173,8 @@ namespace Better.Components
             this.txtBegY.Name = "txtBegY";
             this.txtBegY.Size = new System.Drawing.Size(91, 21);
             this.txtBegY.TabIndex = 18;
-            this.txtBegY.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBegY_KeyPress);
-            this.txtBegY.Validating += new System.ComponentModel.CancelEventHandler(this.dtiEndDt_Validating);
+            this.txtBegY.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtYear_KeyPress);
+            this.txtBegY.Validating += new System.ComponentModel.CancelEventHandler(this.txtYear_Validating);
             // 
             // txtEndY
             // 
@@ -182,8 +182,8 @@ namespace Better.Components
             this.txtEndY.Name = "txtEndY";
             this.txtEndY.Size = new System.Drawing.Size(88, 21);
             this.txtEndY.TabIndex = 18;
-            this.txtEndY.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtBegY_KeyPress);
-            this.txtEndY.Validating += new System.ComponentModel.CancelEventHandler(this.dtiEndDt_Validating);
+            this.txtEndY.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtYear_KeyPress);
+            this.txtEndY.Validating += new System.ComponentModel.CancelEventHandler(this.txtYear_Validating);
             // 
             // SelectYearRange
             // 

@@ -293,7 +293,7 @@ namespace Better.Components
                 this.SearchComplete(this.btnGo, e);
         }
 
-        private void txtPageSize_TextChanged(object sender, EventArgs e)
+        private void txtPageNum_TextChanged(object sender, EventArgs e)
         {
             if (btnGo.Enabled == false) btnGo.Enabled = true;
         }
