@@ -380,13 +380,12 @@ namespace Better.Components
                     // 绘制统计行头部
                     if (RowHeadersVisible)
                     {
-                        int dRowHeaderWidth = RowHeadersWidth;
                         using (SolidBrush brush = new SolidBrush(this.bottom.BackColor)) g.FillRectangle(brush, new Rectangle(0, 0, RowHeadersWidth, bottom.Height)); // 清除
 
                         if(!string.IsNullOrEmpty(_summaryText))
                             using (SolidBrush brush = new SolidBrush(this.bottom.ForeColor)) g.DrawString(_summaryText, this.bottom.Font, brush, new Rectangle(2, 4, RowHeadersWidth - 1, bottom.Height));
                         
-                        g.DrawLine(p, new Point(dRowHeaderWidth - 1, 0), new Point(dRowHeaderWidth - 1, bottom.Height));
+                        g.DrawLine(p, new Point(RowHeadersWidth - 1, 0), new Point(RowHeadersWidth - 1, bottom.Height));
                     }
 
                     g.DrawLine(p, new Point(0, 0), new Point(bottom.Width, 0));
@@ -455,7 +454,7 @@ namespace Better.Components
         {
             if (VerticalScrollBar.Visible)
             {
-                VerticalScrollBar.SmallChange = RowTemplate.Height * (2);
+                VerticalScrollBar.SmallChange = RowTemplate.Height * 2;
             }
         }
         

@@ -111,7 +111,7 @@ namespace Better.Components
         {
             // The "N" format adds thousands separators, for example 1234.5 with 2 decimals becomes
             // "1,234.50".
-            this.m_valueFormatStr = "N" + this.m_decimalLength; ;
+            this.m_valueFormatStr = "N" + this.m_decimalLength;
         }
 
         private bool nullChecked = false;

@@ -84,8 +84,7 @@ namespace Better.Components
             // A new bitmap is generated on every paint and disposed once drawn.
             using (Bitmap bit = writer.Write(value.ToString()))
             {
-                Image barCodeImage = bit;
-                graphics.DrawImage(barCodeImage, cellBounds);
+                graphics.DrawImage(bit, cellBounds);
             }
         }
 

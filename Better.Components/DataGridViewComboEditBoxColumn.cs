@@ -13,11 +13,8 @@ namespace Better.Components
         public DataGridViewComboEditBoxColumn()
             : base()
         {
-            
-            DataGridViewComboEditBoxCell tcell = new DataGridViewComboEditBoxCell();
-
             // Every new cell in this column is created from this editable combo template.
-            CellTemplate = tcell;
+            CellTemplate = new DataGridViewComboEditBoxCell();
         }
     }
 }

@@ -151,12 +151,8 @@ namespace Better.Components
                 if (this.EndDate < this.BegDate)
                 {
                     // A host form implementing IManageForm is flagged before the message is shown.
-                    var f = this.FindForm();
-                    if (f is IManageForm)
-                    {
-                        IManageForm form = f as IManageForm;
-                        if (form != null) form.IsDateTimePickerRefreshed = true;
-                    }
+                    IManageForm form = this.FindForm() as IManageForm;
+                    if (form != null) form.IsDateTimePickerRefreshed = true;
                     // Cancel keeps focus on the picker until the range is in order. Equal values
                     // pass.
                     MessageBox.Show("结束时间应大于等于起始时间"); e.Cancel = true;

@@ -114,9 +114,9 @@ namespace Better.Components
 
         private void txtYear_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Lets through only digits, backspace (8) and Enter (13), so typed values carry no
+            // Lets through only digits, backspace and Enter, so typed values carry no
             // sign. Both boxes share this handler.
-            if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == (char)8 || e.KeyChar == (char)13) { e.Handled = false; }
+            if (e.KeyChar >= '0' && e.KeyChar <= '9' || e.KeyChar == (char)Keys.Back || e.KeyChar == (char)Keys.Enter) { e.Handled = false; }
             else { e.Handled = true; }
         }
 

@@ -225,7 +225,7 @@ namespace Better.Components
                 }
                 //获得外部数据源
                 this._BindingSource.DataSource = this._GetExternalPagerData(this._RecordsCountPerPage, this.CurrentPageNum, out RecordCount);
-                this._RecordsCount = RecordCount;////获得记录总数
+                this._RecordsCount = RecordCount;//获得记录总数
                 //计算分页总页数：
                 if (this.RecordsCountPerPage > 0)//避免除零异常
                 {
@@ -248,10 +248,10 @@ namespace Better.Components
                 {
                     // Only with more than one page. First and previous are off on page 1; next and
                     // last are off on the last page.
-                    btnFirst.Enabled = (this._CurrentPageNum == 1) ? false : true;
-                    btnPre.Enabled = (this._CurrentPageNum > 1) ? true : false;
-                    btnNext.Enabled = (this._CurrentPageNum < this._PagesCount) ? true : false;
-                    btnLast.Enabled = (this._CurrentPageNum == this._PagesCount) ? false : true;
+                    btnFirst.Enabled = this._CurrentPageNum != 1;
+                    btnPre.Enabled = this._CurrentPageNum > 1;
+                    btnNext.Enabled = this._CurrentPageNum < this._PagesCount;
+                    btnLast.Enabled = this._CurrentPageNum != this._PagesCount;
                     btnGo.Enabled = true;
                     this.txtPageNum.ReadOnly = false;
                 }
