@@ -398,7 +398,7 @@ namespace Better.Components
             }
         }
 
-        private string CalcSum(string str)
+        private string CalcSum(string columnName)
         {
             try
             {
@@ -407,16 +407,16 @@ namespace Better.Components
                 // + 2.00 = 3.00; a currency format is read back with its symbol, and a value whose
                 // formatted text is no plain number, such as a percentage, is added unrounded.
                 double total = 0;
-                string format = Columns[str].DefaultCellStyle.Format;
+                string format = Columns[columnName].DefaultCellStyle.Format;
 
                 for (int i = 0; i < Rows.Count; i++)
                 {
 
-                    if (Rows[i].Cells[str].Value != null && Rows[i].Cells[str].Value.ToString() != "")
+                    if (Rows[i].Cells[columnName].Value != null && Rows[i].Cells[columnName].Value.ToString() != "")
                     {
                         try
                         {
-                            string value = Rows[i].Cells[str].Value.ToString();
+                            string value = Rows[i].Cells[columnName].Value.ToString();
                             double tempValue = double.Parse(value);
                             double rounded;
                             if (double.TryParse(tempValue.ToString(format), System.Globalization.NumberStyles.Any, null, out rounded))
